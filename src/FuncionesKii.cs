@@ -19,6 +19,10 @@ public class FuncionesKii : MonoBehaviour {
     private static Kii.Site APP_SITE = Kii.Site.JP; // Choose your country's region value carefully
 	
 	
+	void Awake () {
+		EstablecerConexionKii();
+	}
+
 	void Start () {
 		
 	}

@@ -175,8 +175,30 @@ public class colisionConElemento : MonoBehaviour {
 				if(Vector3.Distance(playerPos, balonPos) < 3){
 					this.recoger.Play();
 					marcador.numeroBalones += 3;
+					this.comprobarRetos.balonesOro++;
 					this.gameObject.SetActive(false);
 				}
+			}
+
+			if(this.tag == "iman"){
+				this.gameObject.SetActive(false);
+				manejarPowerUps.imanActivo = true;
+				this.comprobarRetos.iman++;
+			}
+
+			if(this.tag == "botella"){
+				this.gameObject.SetActive(false);
+				manejarPowerUps.botellinActivo = true;
+				manejarPowerUps.botellinActivo2 = true;
+				manejarPowerUps.activarSprint();
+				this.comprobarRetos.botellin++;
+			}
+
+			if(this.tag == "espinillera"){
+				this.gameObject.SetActive(false);
+				manejarPowerUps.espinilleraActiva = true;
+				manejarPowerUps.activarEspinillera();
+				this.comprobarRetos.espinilleras++;
 			}
 
 			if(this.tag == "tarjetaRoja"){

@@ -19,6 +19,7 @@ public class datosPersonalesBack : MonoBehaviour
 		public int mejorPartidaBalones;
 		public int balonesActualesCredito;
 		public int mejoraIman, mejoraCorrer, mejoraEspinillera, mejoraBalonOro;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 14)]
 		public bool[] camisetas;
 
 		public datos(bool nosirve)
@@ -32,7 +33,7 @@ public class datosPersonalesBack : MonoBehaviour
 			balonesActualesCredito = 0;
 			mejoraIman =mejoraCorrer = mejoraEspinillera =mejoraBalonOro =0;
 			
-			// 14 shirt flags; Marshal.SizeOf depends on how this array field is marshalled.
+			// 14 shirt flags, marshalled inline as a fixed array of 14.
 			camisetas = new bool[14];
 			for(int i=0;i < camisetas.Length;i++)
 			{

@@ -37,6 +37,7 @@ public class manejarCamisetas : MonoBehaviour {
 	private WWW wwwTexturas;
 	void Awake()
 	{
+		datosPersonales.CargarDatos();
 		FuncionesKii.ultimoNombreMetros=null;
 		FuncionesKii.ultimoNombreBalones=null;
 		FuncionesKii.ultimoBalones=0;

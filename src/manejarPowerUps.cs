@@ -117,6 +117,7 @@ public class manejarPowerUps : MonoBehaviour {
 
 				botellinActivo2=false;
 				botellinActivo=false;
+				desactivarSprint();
 				
 				
 			}

@@ -74,6 +74,7 @@ public class mover_avatar : MonoBehaviour {
         if (estados.estadoActual == estados.estates.corriendo)
         {//informacion de direccion que recoje del acelerómetro
             x = Input.acceleration.x;
+            marcador.metros = (int)(transform.position.z - posicionFirstPerson.z);
             if (manejarPowerUps.botellinActivo2 == false)
             {
                 direcion.z = 1;
