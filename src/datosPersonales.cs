@@ -244,14 +244,14 @@ public class datosPersonales : MonoBehaviour
 
 
 	/// <summary>
-	/// The level is the index of the next price, so the prize array must be at least as long as the
-	/// levels array; at level == Length no further upgrade exists.
+	/// The level is the index of the next price, so at level == the prize array's Length (the top
+	/// level, 4) no further upgrade exists.
 	/// </summary>
 	public static bool comprarSiguienteMejoraIman()
 	{
 		int mejora = personales.mejoraIman;
 		
-		if(mejora == manejarPowerUps.nivelesIman.Length)
+		if(mejora == manejarPowerUps.nivelesImanPrize.Length)
 			return false;
 		
 		if( manejarPowerUps.nivelesImanPrize[mejora] <= personales.balonesActualesCredito)
@@ -269,7 +269,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraCorrer;
 		
-		if(mejora == manejarPowerUps.nivelesBotellin.Length)
+		if(mejora == manejarPowerUps.nivelesBotellinPrize.Length)
 			return false;
 		
 		if( manejarPowerUps.nivelesBotellinPrize[mejora] <= personales.balonesActualesCredito)
@@ -287,7 +287,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraEspinillera;
 		
-		if(mejora == manejarPowerUps.nivelesEspinillera.Length)
+		if(mejora == manejarPowerUps.nivelesEspinilleraPrize.Length)
 			return false;
 		
 		if( manejarPowerUps.nivelesEspinilleraPrize[mejora] <= personales.balonesActualesCredito)
@@ -305,7 +305,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraBalonOro;
 		
-		if(mejora == manejarPowerUps.nivelesBalonOro.Length)
+		if(mejora == manejarPowerUps.nivelesBalonOroPrize.Length)
 			return false;
 		
 		if( manejarPowerUps.nivelesBalonOroPrize[mejora] <= personales.balonesActualesCredito)
@@ -323,7 +323,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraVida;
 
-		if(mejora == manejarPowerUps.nivelesVida.Length)
+		if(mejora == manejarPowerUps.nivelesVidaPrize.Length)
 			return false;
 
 		if( manejarPowerUps.nivelesVidaPrize[mejora] <= personales.balonesActualesCredito)
@@ -361,7 +361,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraTarjetas;
 		
-		if(mejora == GeneracionAleatoriaSuelo.nivelesTarjetas.Length)
+		if(mejora == GeneracionAleatoriaSuelo.nivelesTarjetasPrize.Length)
 			return false;
 		
 		if( GeneracionAleatoriaSuelo.nivelesTarjetasPrize[mejora] <= personales.balonesActualesCredito)
@@ -379,7 +379,7 @@ public class datosPersonales : MonoBehaviour
 	{
 		int mejora = personales.mejoraPowerUps;
 		
-		if(mejora == GeneracionAleatoriaSuelo.nivelesPowerUps.Length)
+		if(mejora == GeneracionAleatoriaSuelo.nivelesPowerUpsPrize.Length)
 			return false;
 		
 		if( GeneracionAleatoriaSuelo.nivelesPowerUpsPrize[mejora] <= personales.balonesActualesCredito)

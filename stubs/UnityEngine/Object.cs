@@ -222,7 +222,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				// As in the engine, a script's exception is logged and the frame goes on.
+				Debug.LogError(e.InnerException);
 				return null;
 			}
 		}
