@@ -29,6 +29,8 @@ static class Comun {
 		Time.timeScale = 1;
 		Input.touches = new Touch[0];
 		Input.acceleration = Vector3.zero;
+		Screen.width = 1080;
+		Screen.height = 1920;
 		Application.systemLanguage = SystemLanguage.Spanish;
 		estados.estadoActual = estados.estates.inicial;
 		estados.social = false;
@@ -46,5 +48,17 @@ static class Comun {
 	public static void Jugar (Escenas.Partida p, float segundos) {
 		for(float t = 0; t < segundos && !p.panelGameOver.activeSelf; t += Program.cuadro)
 			Host.Frame(Program.cuadro);
+	}
+
+	public static GeneracionAleatoriaSuelo Generador (Escenas.Partida p) {
+		return p.generador.GetComponent<GeneracionAleatoriaSuelo>();
+	}
+
+	/// <summary>Puts a piece on the ground in the player's way, x to the side and z ahead.</summary>
+	public static GameObject Delante (Escenas.Partida p, GameObject g, float x, float z) {
+		g.SetActive(true);
+		Vector3 j = p.jugador.transform.position;
+		g.transform.position = new Vector3(j.x + x, 0, j.z + z);
+		return g;
 	}
 }

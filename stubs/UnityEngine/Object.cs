@@ -206,8 +206,16 @@ namespace UnityEngine
 			foreach (IEnumerator r in rutinas.ToArray())
 			{
 				esperas[r] -= Time.deltaTime;
-				if (esperas[r] <= 0)
-					Avanzar(r);
+				try
+				{
+					if (esperas[r] <= 0)
+						Avanzar(r);
+				}
+				catch (Exception e)
+				{
+					Debug.LogError(e);
+					rutinas.Remove(r);
+				}
 			}
 		}
 
