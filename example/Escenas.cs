@@ -36,8 +36,8 @@ public static class Escenas {
 	}
 
 	static readonly string[,] camisetas = {
-		{"Australia", "0"}, {"Japón", "300"}, {"Camerún", "800"}, {"México", "1500"},
-		{"Italia", "2500"}, {"Alemania", "4000"}, {"España", "6000"}, {"Brasil", "10000"}};
+		{"Australia", "0"}, {"Japón", "100"}, {"Camerún", "300"}, {"México", "800"},
+		{"Italia", "1500"}, {"Alemania", "2500"}, {"España", "4000"}, {"Brasil", "6000"}};
 
 	/// <summary>The menu's catalogues (shirts, challenges, adverts) and the cloud functions, in the
 	/// order the scene wakes them.</summary>

@@ -286,7 +286,7 @@ public class manejarCamisetas : MonoBehaviour {
 					cargaTexturaCamiseta(url+camisetas[camisetas.Count-1].NombreTextura);
 				}else if(existe>=0){//existe el objetivo
 					//comprobar la marca de actualizada
-					if(camisetaTmp.version>camisetas[existe].version){//esta actualizada en remoto
+					if(camisetaTmp.version>camisetas[existe].version && !camisetaTmp.Borrar){//esta actualizada en remoto
 						File.Delete(rutaTexturas+camisetas[existe].NombreTextura);
 						acceso=true;
 						camisetas.RemoveAt(existe);

@@ -218,12 +218,12 @@ public class manejarObjetivos : MonoBehaviour {
 					reto retoTmp=(reto)bf.Deserialize(stream);
 					int existe=existeReto(retoTmp.id);
 
-					if(existe<0 && !retoTmp.borrar){//no existe en mi lista y no tiene la marca de borrar
+					if(existe<0){//no existe en mi lista y no tiene la marca de borrar
 						acceso=true;
 						retos.Add(retoTmp);
 					}else if(existe>=0){//existe el objetivo
 						//comprobar la marca de actualizada
-						if(retoTmp.version>retos[existe].version){//esta actualizada en remoto
+						if(retoTmp.version>retos[existe].version && !retoTmp.borrar){//esta actualizada en remoto
 							acceso=true;
 							retos.RemoveAt(existe);
 							retos.Add(retoTmp);
@@ -233,6 +233,7 @@ public class manejarObjetivos : MonoBehaviour {
 						{
 							retos.RemoveAt(existe);
 							MonoBehaviour.print("borrando.....");
+							acceso=true;
 						}
 
 					}

@@ -53,6 +53,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
         if (System.IO.File.Exists(rutaArchivo))
         {
             publicidadTexturas.Clear();
+            vallas.Clear();
             FileStream fs = new FileStream(rutaArchivo, FileMode.Open);
             BinaryReader br = new BinaryReader(fs);
             url = br.ReadString();
@@ -148,8 +149,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
         try
         {
             BinaryWriter writer = new BinaryWriter(fs);
-            // The default URL is what gets written here, not the current url.
-            writer.Write((urlPorDefecto));
+            writer.Write((url));
             writer.Write((publicidadTexturas.Count));//total de texturas
             print("Total texturas: " + publicidadTexturas.Count);
             for (int i = 0; i < publicidadTexturas.Count; i++)
@@ -231,7 +231,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
                 {
                     // A higher version replaces the entry. The old one is removed and the new one
                     // is appended at the end, so both lists keep matching indices.
-                    if (val.version > vallas[pos].version)
+                    if (val.version > vallas[pos].version && !val.Borrar)
                     {
                         System.IO.File.Delete(rutaTextura(vallas[pos].NombreTextura));
                         actualizaciones = true;
@@ -242,8 +242,8 @@ public class manejarVallasPublicidad : MonoBehaviour{
                         cargaTexturaPublicidad(url + vallas[vallas.Count - 1].NombreTextura);
 
                     }
-                    // This uses the same pos. If a newer version was already swapped in above, pos
-                    // now points to a different entry.
+                    // An entry marked for deletion is not swapped in above, so pos is still its
+                    // place.
                     if (val.Borrar)
                     {
                         System.IO.File.Delete(rutaTextura(vallas[pos].NombreTextura));

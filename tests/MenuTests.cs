@@ -64,18 +64,18 @@ public class MenuTests {
 		Program.Menu();
 		GameObject scroll = Escenas.TiendaCamisetas();
 		Program.Cuadros(3);
-		Transform japon = Program.Fila(scroll, "Japón", 0), camerun = Program.Fila(scroll, "Camerún", 0);
+		Transform japon = Program.Fila(scroll, "Japón", 0), mexico = Program.Fila(scroll, "México", 0);
 		Assert.Equal("Bar_yellow", japon.Find("Comprar").GetComponent<UISprite>().spriteName);
-		Assert.False(camerun.Find("Comprar").GetComponent<UIButton>().enabled);
+		Assert.False(mexico.Find("Comprar").GetComponent<UIButton>().enabled);
 		Pulsar(japon);
-		Assert.Equal(200, datosPersonales.personales.balonesActualesCredito);
+		Assert.Equal(400, datosPersonales.personales.balonesActualesCredito);
 		Assert.Equal("Japón", datosPersonales.personales.camisetaSeleccionada);
 		Assert.True(japon.Find("Comprar/Actual").GetComponent<UISprite>().enabled);
 		Assert.Equal("Actual", japon.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text);
 		Transform australia = Program.Fila(scroll, "Australia", 0);
 		Assert.False(australia.Find("Comprar/Actual").GetComponent<UISprite>().enabled);
 		Assert.Equal("Elegir", australia.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text);
-		Assert.True(camerun.Find("Comprar/Candado").GetComponent<UISprite>().enabled);
+		Assert.True(mexico.Find("Comprar/Candado").GetComponent<UISprite>().enabled);
 	}
 
 	[Fact]
