@@ -218,7 +218,7 @@ public class manejarObjetivos : MonoBehaviour {
 					reto retoTmp=(reto)bf.Deserialize(stream);
 					int existe=existeReto(retoTmp.id);
 
-					if(existe<0){//no existe en mi lista y no tiene la marca de borrar
+					if(existe<0 && !retoTmp.borrar){//no existe en mi lista y no tiene la marca de borrar
 						acceso=true;
 						retos.Add(retoTmp);
 					}else if(existe>=0){//existe el objetivo
