@@ -21,7 +21,7 @@ public class administradorIdiomas {
 	public static string[] nivelesVida { get { return niveles(manejarPowerUps.nivelesVida, "Vida: {0}", "Health: {0}"); } }
 	public static string[] nivelesIman { get { return niveles(manejarPowerUps.nivelesIman, "Imán durante {0} s", "Magnet for {0} s"); } }
 	public static string[] nivelesBotellin { get { return niveles(manejarPowerUps.nivelesBotellin, "Sprint durante {0} s", "Sprint for {0} s"); } }
-	public static string[] nivelesEspinillera { get { return niveles(manejarPowerUps.nivelesEspinillera, "Aguantan {0} golpes", "They take {0} hits"); } }
+	public static string[] nivelesEspinillera { get { return niveles(manejarPowerUps.nivelesEspinillera, "Golpes que aguantan: {0}", "Hits they take: {0}"); } }
 	public static string[] nivelesBalonOro { get { return niveles(manejarPowerUps.nivelesBalonOro, "Balones de oro desde {0} m", "Golden balls from {0} m"); } }
 	public static string[] nivelesTarjetas { get { return niveles(GeneracionAleatoriaSuelo.nivelesTarjetas, "Tarjetas: 1 de cada {0}", "Cards: 1 in {0}"); } }
 	public static string[] nivelesPowerups { get { return niveles(GeneracionAleatoriaSuelo.nivelesPowerUps, "Power-up: 1 de cada {0} tramos", "Power-up: 1 in {0} sections"); } }

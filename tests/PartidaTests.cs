@@ -13,5 +13,6 @@ public class PartidaTests {
 		Assert.Equal(marcador.metros + " m", p.gestor.metros.text);
 		Assert.Equal(marcador.metros, datosPersonales.personales.metrosTotales);
 		Assert.Equal(marcador.numeroBalones, datosPersonales.personales.balonesActualesCredito);
+		Assert.True(GameObject.Find("avatar").GetComponent<Animator>().GetBool("Choque"));
 	}
 }

@@ -219,20 +219,19 @@ namespace UnityEngine
 			}
 		}
 
-		internal object Llamar(string metodo, object valor)
+		internal void Llamar(string metodo, object valor)
 		{
 			MethodInfo m = GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null)
-				return null;
+				return;
 			try
 			{
-				return m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { valor });
+				m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { valor });
 			}
 			catch (TargetInvocationException e)
 			{
 				// As in the engine, a script's exception is logged and the frame goes on.
 				Debug.LogError(e.InnerException);
-				return null;
 			}
 		}
 	}
