@@ -154,8 +154,7 @@ public class CarreraTests {
 	public void LasEspinillerasAguantanLosGolpesDeSuNivelYDespuesDuele () {
 		Comun.Nuevo();
 		datosPersonales.personales.mejoraEspinillera = 2;
-		datosPersonales.GuardarDatos();
-		datosPersonales.personales = new datosPersonales.datos();
+		Comun.CerrarApp();
 		Escenas.Partida p = Comun.Partida();
 		GeneracionAleatoriaSuelo gen = Comun.Generador(p);
 		Comun.Jugar(p, 4);

@@ -37,6 +37,12 @@ static class Comun {
 		NGUIGestorJuego.recordMetros = NGUIGestorJuego.recordBalones = false;
 	}
 
+	/// <summary>The progress is saved on the device and the app closes: nothing is left in memory.</summary>
+	public static void CerrarApp () {
+		datosPersonales.GuardarDatos();
+		datosPersonales.personales = new datosPersonales.datos();
+	}
+
 	/// <summary>The menu wakes, then the game scene is loaded, as when the player starts a run.</summary>
 	public static Escenas.Partida Partida () {
 		Program.Menu();

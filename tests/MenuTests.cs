@@ -59,8 +59,7 @@ public class MenuTests {
 	public void LaTiendaVendeLaCamisetaQueSePagaYNoLaQueNo () {
 		Comun.Nuevo();
 		datosPersonales.personales.balonesActualesCredito = 500;
-		datosPersonales.GuardarDatos();
-		datosPersonales.personales = new datosPersonales.datos();
+		Comun.CerrarApp();
 		Program.Menu();
 		GameObject scroll = Escenas.TiendaCamisetas();
 		Program.Cuadros(3);
@@ -82,8 +81,7 @@ public class MenuTests {
 	public void UnaMejoraCompradaEnElMenuLlegaALaCarrera () {
 		Comun.Nuevo();
 		datosPersonales.personales.balonesActualesCredito = 1000;
-		datosPersonales.GuardarDatos();
-		datosPersonales.personales = new datosPersonales.datos();
+		Comun.CerrarApp();
 		Program.Menu();
 		GameObject scroll = Escenas.TiendaMejoras();
 		Program.Cuadros(3);
