@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using KiiCorp.Cloud.Storage;
 
@@ -10,6 +11,9 @@ public class FuncionesKii : MonoBehaviour {
 	public static int ultimoMetros = 0;
 	public static string ultimoNombreBalones = null;
 	public static int ultimoBalones = 0;
+	// los usuarios ya mostrados con la ultima puntuacion, para no repetirlos en la pagina siguiente
+	private static List<string> empatadosMetros = new List<string>();
+	private static List<string> empatadosBalones = new List<string>();
 	
 	// Kii Identifier.
     private static string APP_ID = "YOUR_KII_APP_ID";
@@ -96,8 +100,8 @@ public class FuncionesKii : MonoBehaviour {
 		else
 		{
 			KiiClause ascenomenorcambio = KiiClause.LessThanOrEqual("metros", ultimoMetros);
-			KiiClause desigualcambio = KiiClause.NotEquals("user", ultimoNombreMetros);
-			KiiClause igualcambio = KiiClause.Equals("user", ultimoNombreMetros);
+			KiiClause desigualcambio = KiiClause.And(empatadosMetros.ConvertAll(n => KiiClause.NotEquals("user", n)).ToArray());
+			KiiClause igualcambio = KiiClause.Or(empatadosMetros.ConvertAll(n => KiiClause.Equals("user", n)).ToArray());
 			KiiClause menorcambio = KiiClause.LessThan("metros", ultimoMetros);
 			
 			KiiClause clausula1 = KiiClause.And(ascenomenorcambio, desigualcambio);
@@ -127,16 +131,21 @@ public class FuncionesKii : MonoBehaviour {
 				i++;
             }
         }
-		catch (Exception)
+		catch (Exception e)
 		{
+            Debug.LogError("Failed to query scores" + e.ToString());
         }
 		
 		nombresOut = nombres;
 		metrosOut = metros;
 		if(metros != null && metros.Length > 0)
 		{
+			if(metros[metros.Length - 1] != ultimoMetros || ultimoNombreMetros == null)
+				empatadosMetros.Clear();
 			ultimoMetros = metros[metros.Length - 1];
 			ultimoNombreMetros = nombres[nombres.Length - 1];
+			for(int k = metros.Length - 1; k >= 0 && metros[k] == ultimoMetros; k--)
+				empatadosMetros.Add(nombres[k]);
 		}
     }
 
@@ -151,8 +160,8 @@ public class FuncionesKii : MonoBehaviour {
 		else
 		{
 			KiiClause ascenomenorcambio = KiiClause.LessThanOrEqual("balones", ultimoBalones);
-			KiiClause desigualcambio = KiiClause.NotEquals("user", ultimoNombreBalones);
-			KiiClause igualcambio = KiiClause.Equals("user", ultimoNombreBalones);
+			KiiClause desigualcambio = KiiClause.And(empatadosBalones.ConvertAll(n => KiiClause.NotEquals("user", n)).ToArray());
+			KiiClause igualcambio = KiiClause.Or(empatadosBalones.ConvertAll(n => KiiClause.Equals("user", n)).ToArray());
 			KiiClause menorcambio = KiiClause.LessThan("balones", ultimoBalones);
 			
 			KiiClause clausula1 = KiiClause.And(ascenomenorcambio, desigualcambio);
@@ -182,16 +191,21 @@ public class FuncionesKii : MonoBehaviour {
 				i++;
             }
         }
-		catch(Exception)
+		catch(Exception e)
 		{
+            Debug.LogError("Failed to query scores" + e.ToString());
         }
 		
 		nombresOut = nombres;
 		balonesOut = balones;
 		if(balones != null && balones.Length > 0)
 		{
+			if(balones[balones.Length-1] != ultimoBalones || ultimoNombreBalones == null)
+				empatadosBalones.Clear();
 			ultimoBalones = balones[balones.Length-1];
 			ultimoNombreBalones = nombres[nombres.Length-1];
+			for(int k = balones.Length-1; k >= 0 && balones[k] == ultimoBalones; k--)
+				empatadosBalones.Add(nombres[k]);
 		}
     }
 }

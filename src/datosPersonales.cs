@@ -39,7 +39,7 @@ public class datosPersonales : MonoBehaviour
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Serialize(file, datosPersonales.personales);  
 			
-		} catch(Exception e) { throw e;}
+		} catch(Exception e) { file.Close(); throw e;}
 
 		file.Close();
 		file = null;
@@ -66,7 +66,7 @@ public class datosPersonales : MonoBehaviour
 			// make existing saves fail to load.
 			datosPersonales.personales = (datosPersonales.datos) bf.Deserialize(file);
 		
-		}catch(Exception e) { print ("excepcion al leer en locl..."); throw e;}
+		}catch(Exception e) { file.Close(); print ("excepcion al leer en locl..."); throw e;}
 			
 		file.Close();
 		file = null;

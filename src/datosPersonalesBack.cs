@@ -90,7 +90,7 @@ public class datosPersonalesBack : MonoBehaviour
 			writer.Write(buffer);
 			writer.Close ();
 			writer = null;
-		}catch(Exception e){ throw e;}
+		}catch(Exception e){ file.Close(); throw e;}
 
 	}
 	
@@ -130,7 +130,7 @@ public class datosPersonalesBack : MonoBehaviour
 			file.Close();
 			
 			return structure;
-		}catch(Exception e){ throw e;}
+		}catch(Exception e){ file.Close(); throw e;}
 	}
 
 }

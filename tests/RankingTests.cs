@@ -23,13 +23,14 @@ public class RankingTests {
 		return int.Parse(fila[1].Replace(" m", ""));
 	}
 
-	/// <summary>30 scores saved out of order: J0 to J29 with metres 1000 - 10*i, except that the 25th
-	/// and 26th best tie on 760 m, on both sides of the page edge; balls run the other way (30 + i).</summary>
+	/// <summary>30 scores saved out of order: J0 to J29 with metres 1000 - 10*i and balls the other way
+	/// (30 + i), except that the 24th to 26th best tie, two before the page edge and one after it (J23
+	/// to J25 on 760 m, J4 to J6 on 35 balls).</summary>
 	static void Guardar30 () {
 		Program.Menu();
 		for(int k = 0; k < 30; k++){
 			int i = (k * 7) % 30;
-			FuncionesKii.GuardarNuevasEstadisticas("J" + i, 30 + i, i == 25 ? 760 : 1000 - 10 * i);
+			FuncionesKii.GuardarNuevasEstadisticas("J" + i, i >= 4 && i <= 6 ? 35 : 30 + i, i >= 23 && i <= 25 ? 760 : 1000 - 10 * i);
 		}
 	}
 
@@ -48,7 +49,7 @@ public class RankingTests {
 	}
 
 	[Fact]
-	public void ElRankingDeMetrosDa25YLaSiguientePaginaElRestoSinPerderElEmpateDelBorde () {
+	public void ElRankingDeMetrosDa25YLaSiguientePaginaElRestoSinPerderNiRepetirElEmpateDelBorde () {
 		Comun.Nuevo();
 		Guardar30();
 		PaginasCompletas(true);
