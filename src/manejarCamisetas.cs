@@ -96,7 +96,7 @@ public class manejarCamisetas : MonoBehaviour {
 
 					camisetasTexturas.Add(T2d);
 				}catch(Exception error){
-
+					camisetas.RemoveAt(camisetas.Count-1);//sin textura no se puede mostrar la camiseta
 				}
 			}//fin del for
 			
@@ -241,6 +241,8 @@ public class manejarCamisetas : MonoBehaviour {
 			if(camisetas[i].Borrar && !datosPersonales.comprobarSiCamisetaComprada(camisetas[i].Pais)){
 				File.Delete(rutaTexturas+camisetas[i].NombreTextura);
 				camisetasTexturas.RemoveAt(i);
+				camisetas.RemoveAt(i);
+				i--;
 			}
 
 		}
@@ -270,6 +272,7 @@ public class manejarCamisetas : MonoBehaviour {
 			for(int i=0;i<size;i++)
 			{
 				BinaryFormatter bf=new BinaryFormatter();
+				bf.Binder=new camisetaBinder();
 				
 				camiseta camisetaTmp=(camiseta)bf.Deserialize(stream);
 				int existe=existeCamiseta(camisetaTmp.Pais);
@@ -406,6 +409,19 @@ public class manejarCamisetas : MonoBehaviour {
 				}
 				
 			}
+		}
+	}
+
+	//solo permite deserializar camisetas
+	sealed class camisetaBinder : System.Runtime.Serialization.SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			if(typeName==typeof(camiseta).FullName)
+			{
+				return typeof(camiseta);
+			}
+			throw new System.Runtime.Serialization.SerializationException("tipo no permitido: "+typeName);
 		}
 	}
 	

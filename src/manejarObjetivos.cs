@@ -214,6 +214,7 @@ public class manejarObjetivos : MonoBehaviour {
 				for(int i=0;i<size;i++)
 				{
 					BinaryFormatter bf=new BinaryFormatter();
+					bf.Binder=new retoBinder();
 
 					reto retoTmp=(reto)bf.Deserialize(stream);
 					int existe=existeReto(retoTmp.id);
@@ -295,6 +296,23 @@ public class manejarObjetivos : MonoBehaviour {
 		{
 			retosTexto[i]=retos[i].retoIdiomas[idioma];
 			completados[i]=retos[i].completado;
+		}
+	}
+
+	//solo permite deserializar retos y su lista de textos
+	sealed class retoBinder : System.Runtime.Serialization.SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			if(typeName==typeof(reto).FullName)
+			{
+				return typeof(reto);
+			}
+			if(typeName.StartsWith("System.Collections.Generic.List`1[[System.String,"))
+			{
+				return typeof(List<string>);
+			}
+			throw new System.Runtime.Serialization.SerializationException("tipo no permitido: "+typeName);
 		}
 	}
 }

@@ -58,8 +58,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
             BinaryReader br = new BinaryReader(fs);
             url = br.ReadString();
             int total = br.ReadInt32();
-            // A texture that fails to read is skipped, but its valla is still added. From that
-            // point on, the two lists can differ in length.
+            // A texture that fails to read drops its valla too, so the two lists keep one index.
             for (int i = 0; i < total; i++)
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
@@ -77,7 +76,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
                 }
                 catch (Exception e)
                 {
-                    
+                    vallas.RemoveAt(vallas.Count - 1);
                 }
             }
             br.Close();
@@ -182,6 +181,7 @@ public class manejarVallasPublicidad : MonoBehaviour{
         catch (Exception e)
         {
         }
+        fs.Close();
     }
 
 

@@ -83,8 +83,9 @@ public class CatalogosTests : IDisposable {
 	public void LasCamisetasSeActualizanDelServidorYLaSiguienteVezSeLeenDeLaCache () {
 		Comun.Nuevo();
 		datosPersonales.personales.camisetasCompradas.Add("México");
-		string[] paises = { "Australia", "Japón", "Camerún", "México" };
-		Padre(Cache("camisetas"), paises.Select((p, i) => (object)Camiseta(p, (i * 500).ToString(), "camiseta" + i + ".png")).ToArray());
+		string[] paises = { "Australia", "Japón", "Camerún", "México", "Chile" };
+		// Chile is cached with the mark to delete it: the save after the update takes it out.
+		Padre(Cache("camisetas"), paises.Select((p, i) => (object)Camiseta(p, (i * 500).ToString(), "camiseta" + i + ".png", 0, i == 4)).ToArray());
 		for(int i = 0; i < paises.Length; i++)
 			Textura(Cache("camisetas") + "camiseta" + i + ".png", (byte)(i + 1));
 		Padre(servidor, Camiseta("Brasil", "100", "brasil.png"), Camiseta("Japón", "500", "japon.png", 1),
@@ -99,6 +100,11 @@ public class CatalogosTests : IDisposable {
 		File.Delete(servidor + "padre.bin");
 		Arrancar<manejarCamisetas>();
 		Assert.Equal("Australia=1 Brasil=9 Japón=7 México=4", Camisetas());
+
+		// A cached texture that can't be read takes its shirt out of the list.
+		File.Delete(Cache("camisetas") + "japon.png");
+		Arrancar<manejarCamisetas>();
+		Assert.Equal("Australia=1 Brasil=9 México=4", Camisetas());
 	}
 
 	static manejarObjetivos.reto Reto (int id, int version = 0, bool completado = false, bool borrar = false) {
@@ -156,6 +162,12 @@ public class CatalogosTests : IDisposable {
 		Textura(servidor + "otro.png", 6);
 		Arrancar<manejarVallasPublicidad>();
 		Assert.Equal("anuncio0.png=1 anuncio1.png=7 otro.png=6", Vallas());
+
+		// A cached texture that can't be read takes its advert out of the list.
+		File.Delete(Cache("publicidad") + "anuncio1.png");
+		File.Delete(servidor + "padre.bin");
+		Arrancar<manejarVallasPublicidad>();
+		Assert.Equal("anuncio0.png=1 otro.png=6", Vallas());
 	}
 
 	[Fact]
