@@ -401,6 +401,9 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 					// Gives 1 to 3 per group. Under d 50 the draw is always 0, so there is one
 					// hurdle.
 					cantObstTramo = ((ran.Next (0, 1 + ((distanciaInicial+marcador.metros)/dificultadCantObstTramo)))%3)+1;
+					// Counted as if the groups before had this one's size, so the count reaches
+					// numObstaculosTramo*cantObstTramo at the last obstacle of the last group.
+					numGenerarBalones = (i-1)*cantObstTramo + 1;
 					for(int j = 1; j <= cantObstTramo; j++){
 						GameObject valla = obtenerElemento("valla");
 						valla.transform.position = sueloHijo.transform.position;
@@ -431,8 +434,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 						}
 
 						// This runs once per placed obstacle. genBalones2 counts the calls and
-						// lays balls only when the count equals numObstaculosTramo*cantObstTramo,
-						// so numGenerarBalones must go back to 1 after each type.
+						// lays balls only when the count equals numObstaculosTramo*cantObstTramo.
 						if(generarBalones == 0){
 							genBalones2(sueloHijo);
 						}
@@ -449,6 +451,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 				{
 					cantObstTramo = ((ran.Next (0, 1 + ((distanciaInicial+marcador.metros)/dificultadCantObstTramo)))%3)+1;
 					if(cantObstTramo > 3){ cantObstTramo = 3; }
+					numGenerarBalones = (i-1)*cantObstTramo + 1;
 					for(int j = 1; j <= cantObstTramo; j++){
 						Vector3 conosPos = sueloHijo.transform.position;
 						if(ladoobs == 0){
@@ -486,6 +489,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 				{
 					cantObstTramo = ((ran.Next (0, 2 + ((distanciaInicial+marcador.metros)/(dificultadCantObstTramo*2))))%6)+1;
 					if(cantObstTramo > 6){ cantObstTramo = 6; }
+					numGenerarBalones = (i-1)*cantObstTramo + 1;
 					for(int j = 1; j <= cantObstTramo; j++){
 						GameObject silueta = obtenerElemento("silueta");
 						silueta.transform.position = sueloHijo.transform.position;
@@ -530,6 +534,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 				{
 					cantObstTramo = ((ran.Next (0, 2 + ((distanciaInicial+marcador.metros)/(dificultadCantObstTramo*3))))%3)+1;
 					if(cantObstTramo > 3){ cantObstTramo = 3; }
+					numGenerarBalones = (i-1)*cantObstTramo + 1;
 					for(int j = 1; j <= cantObstTramo; j++){
 						GameObject zacha = obtenerElemento("zachador");
 						zacha.SetActive (true);
@@ -655,7 +660,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 		}else if(esSilueta && posicionesCarriles[posBalon2].x == ladoobs){
 			balonesSilueta = true;
 		}
-		if(numGenerarBalones == (numObstaculosTramo*cantObstTramo) || !hayObstaculo){
+		if(numGenerarBalones == (numObstaculosTramo*cantObstTramo) || !hayObstaculo || hayHueco){
 			for(j = 0; j < 4 && (!balonesSilueta && !balonesZachador); j++)
 			{
 				// Golden balls appear only from distanciaMinimaBalonOro metres on, each ball then
@@ -667,7 +672,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 				if(aparecerTarjeta == 10 && !hayTarjeta){
 					//tarjetaRoja
 					GameObject tarjRoja = obtenerElemento("tarjetaRoja");
-					tarjetaRoja.SetActive(true);
+					tarjRoja.SetActive(true);
 					tarjRoja.transform.position = sueloHijo.transform.position;
 					Vector3 posTarjRoja = tarjRoja.transform.position;
 

@@ -166,11 +166,11 @@ public class mover_avatar : MonoBehaviour {
             }
         }
 
-        // Above y 3.5 the vertical velocity is flipped, so the player bounces back down.
+        // Above y 3.5 the vertical velocity is turned downward, so the player bounces back down.
         if (transform.position.y > 3.5)//si el personaje sale de la pantalla por la parte superior hace un bote y cae.
         {
             Vector3 testVelocity = motor.movement.velocity;
-            testVelocity.y = -testVelocity.y;
+            testVelocity.y = -Mathf.Abs(testVelocity.y);
             motor.SetVelocity(testVelocity);
         }
 
@@ -305,7 +305,7 @@ public class mover_avatar : MonoBehaviour {
                 swipederecha=false;
                 avatar.transform.Rotate(new Vector3(0,-30,0));
                 Vector3 aux=transform.position;
-                aux.x=transform.position.x;
+                aux.x=posAvatar;
                 transform.position=aux;
             }
             if(transform.position.x<=posAvatar&&swipeizquierda)
@@ -313,7 +313,7 @@ public class mover_avatar : MonoBehaviour {
                 swipeizquierda=false;
                 avatar.transform.Rotate(new Vector3(0,30,0));
                 Vector3 aux=transform.position;
-                aux.x=transform.position.x;
+                aux.x=posAvatar;
                 transform.position=aux;
             }
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,28 @@ public class CarreraTests {
 		Comun.Jugar(p, 2);
 		Assert.Equal(estados.estates.corriendo, estados.estadoActual);
 		Assert.True(marcador.metros > 165);
+	}
+
+	[Fact]
+	public void UnCuadroLentoEnLoAltoDelSaltoNoDejaAlJugadorColgado () {
+		Comun.Nuevo();
+		Escenas.Partida p = Comun.Partida();
+		Comun.Jugar(p, 6);
+		var toques = new System.Collections.Generic.Queue<Touch[]>();
+		Program.Deslizar(toques, 0, 300);
+		while(toques.Count > 0 || p.jugador.transform.position.y < 3.2f){
+			Input.touches = toques.Count > 0 ? toques.Dequeue() : new Touch[0];
+			Host.Frame(Program.cuadro);
+		}
+		// One frame of 0.1 s carries the player over 3.5; then, at 1/60 s a frame, it only comes down.
+		Host.Frame(0.1f);
+		float y = p.jugador.transform.position.y;
+		Assert.True(y > 3.5f);
+		for(int i = 0; i < 30; i++){
+			Host.Frame(1 / 60f);
+			Assert.True(p.jugador.transform.position.y <= y, "sube en el cuadro " + i);
+			y = p.jugador.transform.position.y;
+		}
 	}
 
 	[Fact]
@@ -67,6 +90,12 @@ public class CarreraTests {
 		Comun.Jugar(p, 1);
 		float final = Final(gen);
 		Assert.Equal(176, final);
+		// The first section after the fixed start has one obstacle, and its four balls.
+		int balones = 0;
+		foreach(GameObject b in gen.listaBalones.Concat(gen.listaBalonesOro))
+			if(b.activeSelf && System.Math.Abs(b.transform.position.z - final) <= 6)
+				balones++;
+		Assert.Equal(4, balones);
 		Comun.Jugar(p, 7.5f);
 		Assert.Equal(final + 16, Final(gen));
 		Assert.False(gen.listaSuelo[1].GetComponent<agrandarCampo>().agrandar);
