@@ -49,39 +49,33 @@ public class manejarObjetivos : MonoBehaviour {
 
 		rutaArchivo=Application.persistentDataPath+"/mundialBrasil/retos/padre.bin";
 		rutaRetos=Application.persistentDataPath+"/mundialBrasil/retos/";
-		reto retos=new reto();//creamos el reto
-		retos.id= 0;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
-		string tmp="Recore 100 metros";
-		string tmp2="Run 100 meters";
-		retos.retoIdiomas.Add(tmp);//el texto del reto
-		retos.retoIdiomas.Add(tmp2);//el texto del reto
-		retos.metros=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
-		retos.mayorque=true;//si mayor que es el numero de metros a recoger
-		retos.completado=false;//false
-		retos.numero=100;//el numero de la secuencia
-		retosDefecto.Add(retos);
+		reto reto1=new reto();//creamos el reto
+		reto1.id= 0;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
+		reto1.retoIdiomas.Add("Recore 100 metros");//el texto del reto
+		reto1.retoIdiomas.Add("Run 100 meters");//el texto del reto
+		reto1.metros=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
+		reto1.mayorque=true;//si mayor que es el numero de metros a recoger
+		reto1.completado=false;//false
+		reto1.numero=100;//el numero de la secuencia
+		retosDefecto.Add(reto1);
 
-		reto retos2=new reto();//creamos el reto
-		retos2.id= 1;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
-		string tmp3="Recoge 100 balones";
-		string tmp4="Catch 100 balls";
-		retos2.retoIdiomas.Add(tmp3);//el texto del reto
-		retos2.retoIdiomas.Add(tmp4);//el texto del reto
-		retos2.balones=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
-		retos2.mayorque=true;//si mayor que es el numero de metros a recoger
-		retos2.numero=100;//el numero de la secuencia
-		retosDefecto.Add(retos2);
+		reto reto2=new reto();//creamos el reto
+		reto2.id= 1;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
+		reto2.retoIdiomas.Add("Recoge 100 balones");//el texto del reto
+		reto2.retoIdiomas.Add("Catch 100 balls");//el texto del reto
+		reto2.balones=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
+		reto2.mayorque=true;//si mayor que es el numero de metros a recoger
+		reto2.numero=100;//el numero de la secuencia
+		retosDefecto.Add(reto2);
 
-		reto retos3=new reto();//creamos el reto
-		retos3.id= 2;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
-		string tmp5="Recorge 50 balones de Oro";
-		string tmp6="Catch 50 Gold balls";
-		retos3.retoIdiomas.Add(tmp5);//el texto del reto
-		retos3.retoIdiomas.Add(tmp6);//el texto del reto
-		retos3.balonesOro=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
-		retos3.mayorque=true;//si mayor que es el numero de metros a recoger
-		retos3.numero=50;//el numero de la secuencia
-		retosDefecto.Add(retos3);
+		reto reto3=new reto();//creamos el reto
+		reto3.id= 2;//id del reto, es autoincremental, si se introduce un reto nuevo el primero que sea el mas barato
+		reto3.retoIdiomas.Add("Recorge 50 balones de Oro");//el texto del reto
+		reto3.retoIdiomas.Add("Catch 50 Gold balls");//el texto del reto
+		reto3.balonesOro=true;//metros,el numero de metros corriendo de una puye en adelante. valor de numero
+		reto3.mayorque=true;//si mayor que es el numero de metros a recoger
+		reto3.numero=50;//el numero de la secuencia
+		retosDefecto.Add(reto3);
 
 
 		if(ComprobarRetos==true)
