@@ -142,8 +142,8 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 					continue;
 				// Any exception here leaves that board with its prefab texture.
 				try{
-					int publicidadAto = ran.Next(0, manejarVallasPublicidad.vallas.Count);
-					Texture2D texture = manejarVallasPublicidad.publicidadTexturas[publicidadAto];
+					int publicidadAleatoria = ran.Next(0, manejarVallasPublicidad.vallas.Count);
+					Texture2D texture = manejarVallasPublicidad.publicidadTexturas[publicidadAleatoria];
 					child.renderer.material.mainTexture = texture;
 					child.renderer.material.mainTexture.anisoLevel = 1;
 				}catch(Exception){
@@ -605,29 +605,26 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 					if(randPower == 0){
 						// The single scene objects are moved rather than pooled, so at most one of
 						// each power-up is on the pitch.
-						GameObject newIman = iman;
 						iman.SetActive(true);
-						newIman.transform.position = sueloHijo.transform.position;
-						Vector3 imanPos = newIman.transform.position;
+						iman.transform.position = sueloHijo.transform.position;
+						Vector3 imanPos = iman.transform.position;
 						imanPos.x = 0f;
 						imanPos.y = 3.5f;
-						newIman.transform.position = imanPos;
+						iman.transform.position = imanPos;
 					}else if(randPower == 1){
-						GameObject newBotella = botella;
 						botella.SetActive(true);
-						newBotella.transform.position = sueloHijo.transform.position;
-						Vector3 botellaPos = newBotella.transform.position;
+						botella.transform.position = sueloHijo.transform.position;
+						Vector3 botellaPos = botella.transform.position;
 						botellaPos.x = 0f;
 						botellaPos.y = 3.5f;
-						newBotella.transform.position = botellaPos;
+						botella.transform.position = botellaPos;
 					}else if(randPower == 2){
-						GameObject newEspinillera = espinillera;
 						espinillera.SetActive(true);
-						newEspinillera.transform.position = sueloHijo.transform.position;
-						Vector3 espinilleraPos = newEspinillera.transform.position;
+						espinillera.transform.position = sueloHijo.transform.position;
+						Vector3 espinilleraPos = espinillera.transform.position;
 						espinilleraPos.x = 0f;
 						espinilleraPos.y = 3f;
-						newEspinillera.transform.position = espinilleraPos;
+						espinillera.transform.position = espinilleraPos;
 					}
 					metrosGenerarPowerUp = distanciaGenerarPowerUp;
 				}
@@ -834,8 +831,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			listaSuelo[contAnterior].SetActive(false);
 			contadorListaSuelo --;
 			r = listaHueco[contadorListaHueco];
-			Vector3 posHuecoLista = r.transform.position;
-			float sepHuec = posHuecoLista.z;
+			float sepHuec = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepHuec > posJugador.z-3){
 				listaHueco.Insert(contadorListaHueco, (GameObject)Instantiate(hueco));
@@ -849,8 +845,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			r.GetComponent<agrandarCampo> ().agrandar = true;
 		}else if(nombre == "valla"){
 			r = listaVallas[contadorListaVallas];
-			Vector3 posVallaLista = r.transform.position;
-			float sepVallas = posVallaLista.z;
+			float sepVallas = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepVallas > posJugador.z-3){
 				listaVallas.Insert(contadorListaVallas, (GameObject)Instantiate(valla));
@@ -864,8 +859,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			}
 		}else if(nombre == "cono"){
 			r = listaConos[contadorListaConos];
-			Vector3 posConoLista = r.transform.position;
-			float sepConos = posConoLista.z;
+			float sepConos = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepConos > posJugador.z-3){
 				listaConos.Insert(contadorListaConos, (GameObject)Instantiate(cono));
@@ -879,8 +873,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			}
 		}else if(nombre == "balonOro"){
 			r = listaBalonesOro[contadorListaBalonesOro];
-			Vector3 posBalonOroLista = r.transform.position;
-			float sepBalonesOro = posBalonOroLista.z;
+			float sepBalonesOro = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepBalonesOro > posJugador.z-3){
 				listaBalonesOro.Insert(contadorListaBalonesOro, (GameObject)Instantiate(balonOro));
@@ -895,8 +888,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			}
 		}else if(nombre == "balon"){
 			r = listaBalones[contadorListaBalones];
-			Vector3 posBalonLista = r.transform.position;
-			float sepBalon = posBalonLista.z;
+			float sepBalon = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepBalon > posJugador.z-3){
 				listaBalones.Insert(contadorListaBalones, (GameObject)Instantiate(balonSeparado));
@@ -910,8 +902,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			}
 		}else if(nombre == "silueta"){
 			r = listaSiluetas[contadorListaSiluetas];
-			Vector3 posSiluetaLista = r.transform.position;
-			float sepSilueta = posSiluetaLista.z;
+			float sepSilueta = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepSilueta > posJugador.z-3){
 				listaSiluetas.Insert(contadorListaSiluetas, (GameObject)Instantiate(silueta));
@@ -925,8 +916,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			}
 		}else if(nombre == "zachador"){
 			r = listaZachadores[contadorListaZachadores];
-			Vector3 posZachadorLista = r.transform.position;
-			float sepZachadores = posZachadorLista.z;
+			float sepZachadores = r.transform.position.z;
 			Vector3 posJugador = pj.transform.position;
 			if(sepZachadores > posJugador.z-3){
 				listaZachadores.Insert(contadorListaZachadores, (GameObject)Instantiate(zachador));
