@@ -47,15 +47,13 @@ public class ColocarAvatarScroll : MonoBehaviour
 		
 		for(int i = 0; i < manejarCamisetas.camisetas.Count; i++)
 		{
-			GameObject prefabAux = prefab;
 			// The name is set before cloning, so each clone is called "Player<i>(Clone)", the name
 			// used to look up the equipped shirt.
-			prefabAux.name="Player"+i;
+			prefab.name="Player"+i;
 			
-			UISprite buttonSprite = prefabAux.transform.Find("Comprar").GetComponent<UISprite>();
 			// The button's index must match the shirt index, since it looks up the price in
 			// manejarCamisetas.camisetas by this value.
-			prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().posicion=i;
+			prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().posicion=i;
 			if(datosPersonales.comprobarSiCamisetaComprada(manejarCamisetas.camisetas[i].Pais))
 			{
 				// The equipped shirt shows its badge and gets a disabled button, so it cannot be
@@ -63,82 +61,81 @@ public class ColocarAvatarScroll : MonoBehaviour
 				if(datosPersonales.esCamisetaSeleccionada(manejarCamisetas.camisetas[i].Pais))
 				{
 					camisetaActual=i;
-					prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = administradorIdiomas.camisetaActual;
-					prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Center;
-					prefabAux.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_yellow";
-					prefabAux.transform.Find("Comprar").GetComponent<UIButton>().enabled=false;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=false;
-					prefabAux.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=true;
-					prefabAux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
+					prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = administradorIdiomas.camisetaActual;
+					prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Center;
+					prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_yellow";
+					prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=false;
+					prefab.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=true;
+					prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
 				}
 				else
 				{
-					prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = administradorIdiomas.camisetaSeleccionar;
-					prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Center;
-					prefabAux.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_yellow";
-					prefabAux.transform.Find("Comprar").GetComponent<UIButton>().enabled=true;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=true;
-					prefabAux.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=true; 
+					prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = administradorIdiomas.camisetaSeleccionar;
+					prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Center;
+					prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_yellow";
+					prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled=true;
+					prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=true;
+					prefab.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=true; 
 				}
 			}
 			else
 			{
-				prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = manejarCamisetas.camisetas[i].Precio;
-				prefabAux.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Right;
+				prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().text = manejarCamisetas.camisetas[i].Precio;
+				prefab.transform.Find("Comprar/PrecioCamiseta").GetComponent<UILabel>().alignment =NGUIText.Alignment.Right;
 				// Affordability is checked only when the list is built; later changes come from
 				// the refresh pass in each button.
 				if(datosPersonales.suficienteDinero(Convert.ToInt32(manejarCamisetas.camisetas[i].Precio)))
 				{
-					buttonSprite.spriteName="Bar_yellow";
-					prefabAux.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=true;						
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=true;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButton>().enabled=true;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=true;
+					prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_yellow";
+					prefab.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=true;						
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=true;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
+					prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled=true;
+					prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=true;
 				}
 				else
 				{
-					prefabAux.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_red";
-					prefabAux.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=true;
-					prefabAux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
-					prefabAux.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButton>().enabled=false;
-					prefabAux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName="Bar_red";
+					prefab.transform.Find("Comprar/Actual").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled=true;
+					prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().comprar=false;
+					prefab.transform.Find("Comprar").GetComponent<BotonComprarCamiseta>().seleccionar=false;
+					prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled=false;
+					prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled=false;
 				}
 			}
 			// Alternating animator controllers keep side-by-side avatars from moving in step.
 			if(i%2==0)
 			{
-				prefabAux.transform.Find("Avatar").GetComponent<Animator>().runtimeAnimatorController=anim1;
+				prefab.transform.Find("Avatar").GetComponent<Animator>().runtimeAnimatorController=anim1;
 			}
 			else
 			{
-				prefabAux.transform.Find("Avatar").GetComponent<Animator>().runtimeAnimatorController=anim2;
+				prefab.transform.Find("Avatar").GetComponent<Animator>().runtimeAnimatorController=anim2;
 			}
-			prefabAux.transform.Find("Pais/NombrePais").GetComponent<UILabel>().text = manejarCamisetas.camisetas[i].Pais;
+			prefab.transform.Find("Pais/NombrePais").GetComponent<UILabel>().text = manejarCamisetas.camisetas[i].Pais;
 			
 			// A new material per item so each avatar shows its own shirt texture without changing
 			// the shared material.
-			Material newMaterial = new Material(prefabAux.transform.Find("Avatar/Malla").GetComponent<SkinnedMeshRenderer>().material);
+			Material newMaterial = new Material(prefab.transform.Find("Avatar/Malla").GetComponent<SkinnedMeshRenderer>().material);
 		    newMaterial.mainTexture=manejarCamisetas.camisetasTexturas[i];
-			prefabAux.transform.Find("Avatar/Malla").GetComponent<SkinnedMeshRenderer>().material=newMaterial;
+			prefab.transform.Find("Avatar/Malla").GetComponent<SkinnedMeshRenderer>().material=newMaterial;
 			
 			
 			// AddChild clones the configured object under the scroll; the clone gets this item's
 			// settings.
-			GameObject Child = NGUITools.AddChild(scrollObject,prefab);
-		    Child.transform.localPosition = new Vector3(posActual,0,0);
+			NGUITools.AddChild(scrollObject,prefab).transform.localPosition = new Vector3(posActual,0,0);
 			posActual+=900;
 		}
 	}

@@ -32,51 +32,50 @@ public class ColocarMejorasScroll : MonoBehaviour {
 		posInicial = 473;
 		posActual = posInicial;
 		for (int i = 0; i < administradorIdiomas.mejoras.Length; i++) {
-			GameObject aux = prefab;
 			datosMejoraActual(i);
-			aux.name = "Mejora" + i;
-			aux.transform.Find("Comprar").GetComponent<BotonComprarMejora>().posicion = i;
+			prefab.name = "Mejora" + i;
+			prefab.transform.Find("Comprar").GetComponent<BotonComprarMejora>().posicion = i;
 			
-			aux.transform.Find("Level").GetComponent<UILabel>().text = administradorIdiomas.nivel + " " +  nivelActual + "/4";
+			prefab.transform.Find("Level").GetComponent<UILabel>().text = administradorIdiomas.nivel + " " +  nivelActual + "/4";
 			
-			aux.transform.Find("Icono").GetComponent<UISprite>().spriteName = iconos[i];
+			prefab.transform.Find("Icono").GetComponent<UISprite>().spriteName = iconos[i];
 			
-			ponerDescripcion(aux, i);
+			ponerDescripcion(prefab, i);
 			
 			if(nivelActual >= 4)
 			{
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = administradorIdiomas.nivelMax;
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Center;   
-				aux.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_yellow";
-				aux.transform.Find("Comprar").GetComponent<UIButton>().enabled = false;
-				aux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = false;
-				aux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = false;
-				aux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = false;
-				aux.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = false;
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = administradorIdiomas.nivelMax;
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Center;   
+				prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_yellow";
+				prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled = false;
+				prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = false;
+				prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = false;
+				prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = false;
+				prefab.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = false;
 			}
 			else if(datosPersonales.suficienteDinero(mejoraActualPrize[nivelActual]))
 			{
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = ""+mejoraActualPrize[nivelActual];
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Right;   
-				aux.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_yellow";
-				aux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = true;
-				aux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = false;
-				aux.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = true;
-				aux.transform.Find("Comprar").GetComponent<UIButton>().enabled = true;
-				aux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = true;
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = ""+mejoraActualPrize[nivelActual];
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Right;   
+				prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_yellow";
+				prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = true;
+				prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = false;
+				prefab.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = true;
+				prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled = true;
+				prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = true;
 			}
 			else
 			{
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = ""+mejoraActualPrize[nivelActual];
-				aux.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Right;   
-				aux.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_red";
-				aux.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = false;
-				aux.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = true;
-				aux.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = false;
-				aux.transform.Find("Comprar").GetComponent<UIButton>().enabled = false;
-				aux.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = false;
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().text = ""+mejoraActualPrize[nivelActual];
+				prefab.transform.Find("Comprar/PrecioMejora").GetComponent<UILabel>().alignment = NGUIText.Alignment.Right;   
+				prefab.transform.Find("Comprar").GetComponent<UISprite>().spriteName = "Bar_red";
+				prefab.transform.Find("Comprar/Moneda").GetComponent<UISprite>().enabled = false;
+				prefab.transform.Find("Comprar/Candado").GetComponent<UISprite>().enabled = true;
+				prefab.transform.Find("Comprar").GetComponent<BotonComprarMejora>().comprar = false;
+				prefab.transform.Find("Comprar").GetComponent<UIButton>().enabled = false;
+				prefab.transform.Find("Comprar").GetComponent<UIButtonScale>().enabled = false;
 			}
-			aux.transform.Find("Mejora/NombreMejora").GetComponent<UILabel>().text = administradorIdiomas.mejoras[i];
+			prefab.transform.Find("Mejora/NombreMejora").GetComponent<UILabel>().text = administradorIdiomas.mejoras[i];
 			
 			NGUITools.AddChild(scrollObject, prefab).transform.localPosition = new Vector3(posActual, 0, 0);
 			

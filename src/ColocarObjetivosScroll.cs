@@ -19,13 +19,12 @@ public class ColocarObjetivosScroll : MonoBehaviour {
 		posInicial = -74;
 		posActual = posInicial;
 		for (int i = 0; i < retos.Length; i++) {
-			GameObject aux = prefab;
-			aux.name = "Objetivo" + i;
-			aux.transform.Find("Label").GetComponent<UILabel>().text = retos[i];
+			prefab.name = "Objetivo" + i;
+			prefab.transform.Find("Label").GetComponent<UILabel>().text = retos[i];
 			if(conseguido[i])
-				aux.transform.Find("Icono").GetComponent<UISprite>().spriteName = "Star";
+				prefab.transform.Find("Icono").GetComponent<UISprite>().spriteName = "Star";
 			else
-				aux.transform.Find("Icono").GetComponent<UISprite>().spriteName = "Star_slot";
+				prefab.transform.Find("Icono").GetComponent<UISprite>().spriteName = "Star_slot";
 				
 			NGUITools.AddChild(scrollObject, prefab).transform.localPosition = new Vector3(0, posActual, 0);
 			

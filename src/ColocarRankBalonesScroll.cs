@@ -20,10 +20,9 @@ public class ColocarRankBalonesScroll : MonoBehaviour {
 		posActual = posInicial;
 		for (int i = 0; i < nombres.Length; i++) {
 			j = i +1;
-			GameObject aux = prefab;
-			aux.name = "Rank" + j;
-			aux.transform.Find("LabelName").GetComponent<UILabel>().text = j+"º. " +nombres[i];
-			aux.transform.Find("LabelStat").GetComponent<UILabel>().text = ""+balones[i];
+			prefab.name = "Rank" + j;
+			prefab.transform.Find("LabelName").GetComponent<UILabel>().text = j+"º. " +nombres[i];
+			prefab.transform.Find("LabelStat").GetComponent<UILabel>().text = ""+balones[i];
 				
 			NGUITools.AddChild(scrollObject, prefab).transform.localPosition = new Vector3(0, posActual, 0);
 			

@@ -17,12 +17,11 @@ public class ColocarTutorialScroll : MonoBehaviour {
 		posInicial = 473;
 		posActual = posInicial;
 		for (int i = 0; i < administradorIdiomas.tutorial.Length; i++) {
-			GameObject aux = prefab;
-			aux.name = "Tutorial" + i;
+			prefab.name = "Tutorial" + i;
 			
-			aux.transform.Find("Texto/Titulo").GetComponent<UILabel>().text = "Tutorial " + (i+1);
+			prefab.transform.Find("Texto/Titulo").GetComponent<UILabel>().text = "Tutorial " + (i+1);
 			
-			aux.transform.Find("Descripcion").GetComponent<UILabel>().text = administradorIdiomas.tutorial[i];
+			prefab.transform.Find("Descripcion").GetComponent<UILabel>().text = administradorIdiomas.tutorial[i];
 			
 			NGUITools.AddChild(scrollObject, prefab).transform.localPosition = new Vector3(posActual, 0, 0);
 			
