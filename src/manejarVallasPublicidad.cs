@@ -95,8 +95,8 @@ public class manejarVallasPublicidad : MonoBehaviour{
             {
                 BinaryWriter writer = new BinaryWriter(fs);
                 url = urlPorDefecto;
-                writer.Write((urlPorDefecto));
-                writer.Write((porDefectoVallas.Count));
+                writer.Write(urlPorDefecto);
+                writer.Write(porDefectoVallas.Count);
                 for (int i = 0; i < porDefectoVallas.Count; i++)
                 {
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
@@ -148,8 +148,8 @@ public class manejarVallasPublicidad : MonoBehaviour{
         try
         {
             BinaryWriter writer = new BinaryWriter(fs);
-            writer.Write((url));
-            writer.Write((publicidadTexturas.Count));//total de texturas
+            writer.Write(url);
+            writer.Write(publicidadTexturas.Count);//total de texturas
             print("Total texturas: " + publicidadTexturas.Count);
             for (int i = 0; i < publicidadTexturas.Count; i++)
             {
