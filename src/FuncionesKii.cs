@@ -99,12 +99,12 @@ public class FuncionesKii : MonoBehaviour {
 			query = new KiiQuery();
 		else
 		{
-			KiiClause ascenomenorcambio = KiiClause.LessThanOrEqual("metros", ultimoMetros);
+			KiiClause menoroigualcambio = KiiClause.LessThanOrEqual("metros", ultimoMetros);
 			KiiClause desigualcambio = KiiClause.And(empatadosMetros.ConvertAll(n => KiiClause.NotEquals("user", n)).ToArray());
 			KiiClause igualcambio = KiiClause.Or(empatadosMetros.ConvertAll(n => KiiClause.Equals("user", n)).ToArray());
 			KiiClause menorcambio = KiiClause.LessThan("metros", ultimoMetros);
 			
-			KiiClause clausula1 = KiiClause.And(ascenomenorcambio, desigualcambio);
+			KiiClause clausula1 = KiiClause.And(menoroigualcambio, desigualcambio);
 			KiiClause clausula2 = KiiClause.And(igualcambio, menorcambio);
 			
 
@@ -159,12 +159,12 @@ public class FuncionesKii : MonoBehaviour {
 			query = new KiiQuery();
 		else
 		{
-			KiiClause ascenomenorcambio = KiiClause.LessThanOrEqual("balones", ultimoBalones);
+			KiiClause menoroigualcambio = KiiClause.LessThanOrEqual("balones", ultimoBalones);
 			KiiClause desigualcambio = KiiClause.And(empatadosBalones.ConvertAll(n => KiiClause.NotEquals("user", n)).ToArray());
 			KiiClause igualcambio = KiiClause.Or(empatadosBalones.ConvertAll(n => KiiClause.Equals("user", n)).ToArray());
 			KiiClause menorcambio = KiiClause.LessThan("balones", ultimoBalones);
 			
-			KiiClause clausula1 = KiiClause.And(ascenomenorcambio, desigualcambio);
+			KiiClause clausula1 = KiiClause.And(menoroigualcambio, desigualcambio);
 			KiiClause clausula2 = KiiClause.And(igualcambio, menorcambio);
 			
 
