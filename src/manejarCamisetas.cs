@@ -347,11 +347,11 @@ public class manejarCamisetas : MonoBehaviour {
 		if(wwwTexturas.error==null)
 		{
 			
-			Texture2D text=new Texture2D(1,1);
+			Texture2D textura=new Texture2D(1,1);
 			
-			text.LoadImage(wwwTexturas.bytes);
+			textura.LoadImage(wwwTexturas.bytes);
 			
-			camisetasTexturas.Add(text);
+			camisetasTexturas.Add(textura);
 			
 			wwwTexturas=null;
 		}else{
