@@ -46,7 +46,7 @@ public class FuncionesKii : MonoBehaviour {
 
         try
         {
-            KiiUser loggedInUser = KiiUser.LogIn(userName, password);
+            KiiUser.LogIn(userName, password);
         }
         catch (Exception)
 		{

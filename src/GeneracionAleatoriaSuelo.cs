@@ -647,7 +647,6 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 		int aparecerTarjeta = ran.Next (0, probTarjetas);
 		int generarTarjetas = 1;
 		int j;
-		int finalGen = 4/numObstaculosTramo;
 		generacionBalones = 0;
 		//hacer comprobacion segun el carril en el que aparezca
 		if(esCono && posicionesCarriles[posBalon2].x == posicionesCarriles[ladoobs].x){
@@ -743,7 +742,6 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 	//Insercion de balones en el tramo
 	public void genBalones(GameObject sueloHijo){
 		int i;
-		int finalGen = 4/numObstaculosTramo;
 		generacionBalones = 0;
 		if(esCono && posBalon < ladoobs+2f && posBalon > ladoobs-2f){
 			balonesCono = true;

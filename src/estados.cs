@@ -29,8 +29,6 @@ public class estados : MonoBehaviour {
 		anuncios = GameObject.Find("LeadBoltAdd").GetComponent<LeadBoltAdd>();
 
 
-		int[] actualValue;
-		string[] maximumValue;
 	}
 
 	// Update is called once per frame
