@@ -645,7 +645,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 		// Drawn once per call: 10 gives a red card and 1 a yellow one, each 1 in probTarjetas.
 		// hayTarjeta then limits it to one card per call.
 		int aparecerTarjeta = ran.Next (0, probTarjetas);
-		int generarTarjetas = 1;
+		int aparecerBalonOro = 1;
 		int j;
 		generacionBalones = 0;
 		//hacer comprobacion segun el carril en el que aparezca
@@ -660,10 +660,10 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 			for(j = 0; j < 4 && (!balonesSilueta && !balonesZachador); j++)
 			{
 				// Golden balls appear only from distanciaMinimaBalonOro metres on, each ball then
-				// being 1 in probBalonOro (4). Below that, generarTarjetas stays 1 and every ball
+				// being 1 in probBalonOro (4). Below that, aparecerBalonOro stays 1 and every ball
 				// is plain.
 				if(distanciaMinimaBalonOro <= marcador.metros){
-					generarTarjetas = ran.Next(0, probBalonOro);
+					aparecerBalonOro = ran.Next(0, probBalonOro);
 				}
 				if(aparecerTarjeta == 10 && !hayTarjeta){
 					//tarjetaRoja
@@ -697,7 +697,7 @@ public class GeneracionAleatoriaSuelo : MonoBehaviour {
 					tarjAmarilla.transform.position = posTarjAmarilla;
 					hayTarjeta = true;
 				}
-				if(generarTarjetas == 0){
+				if(aparecerBalonOro == 0){
 					GameObject balonOro = obtenerElemento("balonOro");
 					balonOro.transform.position = sueloHijo.transform.position;
 					Vector3 balonPos = balonOro.transform.position;
